@@ -165,7 +165,7 @@ public class MenuManager : MonoBehaviour, IVirtualButtonEventHandler
             case 2:
                 ponente1.SetActive(false);
                 ponente2.SetActive(true);
-                ponente3.SetActive(false);
+                bloque2.SetActive(false);
                 break;
             case 3:
                 ponente2.SetActive(false);
