@@ -62,7 +62,7 @@ public class MenuManager : MonoBehaviour, IVirtualButtonEventHandler
 
     private void resetPonentes()
     {
-        gbs = ponentes.GetComponentsInChildren<GameObject>();
+        gbs = System.Array.ConvertAll(ponentes.GetComponentsInChildren<Transform>(), t => t.gameObject);
         state = 0;
         for( int i = 0; i < gbs.Length; ++i)
         {

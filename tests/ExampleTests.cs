@@ -118,4 +118,11 @@ public class ExampleTests
             Assert.Equal(Page(i), frames[26 - i].Shown);
         }
     }
+
+    [Fact]
+    public void MenuLeavingPagesMidwayResetsThem()
+    {
+        Assert.Equal("ponentes bloque1 " + Menu + " navBtns nextMesh",
+            Run("MenuManager", "TRACKED ponBtn nextBtn nextBtn progBtn ponBtn").Last().Shown);
+    }
 }
