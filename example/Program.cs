@@ -54,20 +54,10 @@ public static class Program
     {
         manager.GetType().GetMethod("Update", Instance)?.Invoke(manager, null);
         Input.keyDown = null;
-        Console.WriteLine("shown: " + string.Join(" ", Shown(target)));
+        Console.WriteLine("shown: " + string.Join(" ", target.GetComponentsInChildren<Transform>().Skip(1)
+            .Where(t => t.gameObject.activeInHierarchy).Select(t => t.gameObject.name)));
         Console.WriteLine("fires: " + string.Join(" ", target.GetComponentsInChildren<VirtualButtonBehaviour>()
             .Where(vb => vb.fires).Select(vb => vb.VirtualButtonName)));
-    }
-
-    private static IEnumerable<string> Shown(GameObject parent)
-    {
-        for (int i = 0; i < parent.transform.childCount; i++)
-        {
-            GameObject child = parent.transform.GetChild(i).gameObject;
-            if (!child.activeInHierarchy) continue;
-            yield return child.name;
-            foreach (string name in Shown(child)) yield return name;
-        }
     }
 
     private static GameObject Make(string name, GameObject parent, bool active = true)
