@@ -105,6 +105,7 @@ public class MenuManager : MonoBehaviour, IVirtualButtonEventHandler
                 navBtns.SetActive(false);
                 break;
             case "ponBtn":
+                if (state != 0) resetPonentes();
                 portada.SetActive(false);
                  mapa.SetActive(false);
                  programa.SetActive(false);
@@ -220,7 +221,7 @@ public class MenuManager : MonoBehaviour, IVirtualButtonEventHandler
                 ponente9.SetActive(false);
                 ponente10.SetActive(true);
                 nextBtn.SetActive(false);
-                enableVirtualButton("nextBtn", true);
+                enableVirtualButton("nextBtn", false);
                 break;
         }
 

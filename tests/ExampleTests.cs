@@ -119,10 +119,12 @@ public class ExampleTests
         }
     }
 
-    [Fact]
-    public void MenuLeavingPagesMidwayResetsThem()
+    [Theory]
+    [InlineData("progBtn ponBtn")]
+    [InlineData("ponBtn")]
+    public void MenuLeavingPagesMidwayResetsThem(string buttons)
     {
         Assert.Equal("ponentes bloque1 " + Menu + " navBtns nextMesh",
-            Run("MenuManager", "TRACKED ponBtn nextBtn nextBtn progBtn ponBtn").Last().Shown);
+            Run("MenuManager", "TRACKED ponBtn nextBtn nextBtn " + buttons).Last().Shown);
     }
 }
