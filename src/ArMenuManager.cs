@@ -134,7 +134,7 @@ public class ArMenuManager : MonoBehaviour, IVirtualButtonEventHandler, ITrackab
         {
             if (i == 0)
             {
-                if (!element.gameObject.activeInHierarchy) element.SetActive(true);
+                if (!element.activeInHierarchy) element.SetActive(true);
                 i++;
             }
 

@@ -35,7 +35,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         //activo cuando él y todos sus padres lo están
         public bool activeInHierarchy =>
